@@ -1,0 +1,53 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using BLL;
+
+namespace Protocollo.SecureArea
+{
+    public class SA : System.Web.UI.MasterPage
+    {
+        protected ContentPlaceHolder HeadContent;
+        protected Label lblNomeUtente;
+        protected LinkButton lbLogout;
+        protected Menu NavigationMenu;
+        protected ContentPlaceHolder MainContent;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!Page.IsPostBack)
+            {
+                if (Session["Utente"] == null)
+                {
+                    Response.Redirect("../");
+                }
+
+                if(Session["TipoUtente"].ToString() != Tools.TipoUtente.Admin.ToString())
+                {
+                    NavigationMenu.Items[1].ChildItems[0].Enabled = false;
+                    NavigationMenu.Items[1].ChildItems[0].Text = "";
+                    NavigationMenu.Items[1].ChildItems[2].Enabled = false;
+                    NavigationMenu.Items[1].ChildItems[2].Text = "";
+                    NavigationMenu.Items[1].ChildItems[1].Enabled = true;
+                }
+                    
+                lblNomeUtente.Text = Session["Utente"].ToString();
+            }
+
+            if(Session["TipoUtente"].ToString() != Tools.TipoUtente.Admin.ToString())
+            {
+                NavigationMenu.Items[1].ChildItems[0].Enabled = false;
+                NavigationMenu.Items[1].ChildItems[0].Text = "";
+                NavigationMenu.Items[1].ChildItems[2].Enabled = false;
+                NavigationMenu.Items[1].ChildItems[2].Text = "";
+                NavigationMenu.Items[1].ChildItems[1].Enabled = true;
+            }
+        }
+        protected void lbLogout_Click(object sender, EventArgs e)
+        {
+            Session.Abandon();
+            Response.Redirect("../");
+        }
+    }
+}

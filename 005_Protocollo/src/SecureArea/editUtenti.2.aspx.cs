@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using BLL;
+using Dynamic;
+
+namespace Protocollo.SecureArea
+{
+    public class editUtenti : System.Web.UI.Page
+    {
+        protected AjaxControlToolkit.ToolkitScriptManager ToolkitScriptManager1;
+        protected Label lblMsg;
+        protected LinkButton LinkButton1;
+        protected GridView gvAnagrafiche;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!Page.IsPostBack)
+            {
+                FillUtenti();
+            }
+        }
+
+        private void FillUtenti()
+        {
+            List<DynamicUser> list = BLL_Utenti.GetUtenti();
+            gvAnagrafiche.DataSource = list;
+            gvAnagrafiche.DataBind();
+        }
+
+        protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
+        {
+            string id = ((ImageButton)sender).CommandArgument.ToString();
+            Response.Redirect("editUtente.aspx?id=" + id);
+        }
+
+        protected void ImageButton2_Click(object sender, ImageClickEventArgs e)
+        {
+            string id = ((ImageButton)sender).CommandArgument.ToString();
+            string imgUrl = ((ImageButton)sender).ImageUrl.ToString();
+            BLL_Utenti.DeleteUtente(id, imgUrl);
+            Response.Redirect("editUtenti.aspx");
+        }
+    }
+}

@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using BLL;
+using Dynamic;
+
+namespace Protocollo.SecureArea
+{
+    public class editUtente : System.Web.UI.Page
+    {
+        internal static DynamicUser da;
+        internal static bool edit = false;
+        internal static List<string> listLevel;
+
+        protected Label lblMsg;
+        protected Label lblTitolo;
+        protected RequiredFieldValidator RequiredFieldValidator1;
+        protected TextBox tbNome;
+        protected RequiredFieldValidator RequiredFieldValidator2;
+        protected TextBox tbCognome;
+        protected TextBox tbEmail;
+        protected RequiredFieldValidator RequiredFieldValidator3;
+        protected TextBox tbUserID;
+        protected RequiredFieldValidator RequiredFieldValidator4;
+        protected TextBox tbPassword;
+        protected DropDownList ddAmbito;
+        protected DropDownList ddLevel;
+        protected Button btnAvanti0;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!Page.IsPostBack)
+            {
+                FillLevel();
+                if (Session["TipoUtente"].ToString() != Tools.TipoUtente.Admin.ToString())
+                {
+                    FillAmbito();
+                }
+
+                if (String.IsNullOrEmpty(Request.QueryString["id"]))
+                {
+                    edit = false;
+                    lblTitolo.Text = "Nuova anagrafica";
+                }
+                else
+                {
+                    edit = true;
+                    lblTitolo.Text = "Modifica anagrafica";
+                    FillData();
+                }
+            }
+        }
+
+        private void FillAmbito()
+        {
+            List<DynamicAmbito> list = BLL_Protocollo.GetAmbiti();
+            ddAmbito.DataSource = list;
+
+            ddAmbito.DataTextField = "Ambito";
+            ddAmbito.DataValueField = "Ambito";
+
+            ddAmbito.DataBind();
+        }
+
+        private void FillData()
+        {
+            if (!edit)
+                da = new DynamicUser();
+            else
+            {
+                btnAvanti0.Text = "Modifica";
+                da = BLL_Utenti.GetUtenteById(Request.QueryString["id"].ToString());
+                if (da != null)
+                    FillFields();
+                else
+                    lblMsg.Text = "Si è verificato un errore durante la lettura dei dati.";
+            }
+        }
+
+        private void FillFields()
+        {
+            tbNome.Text = da.nome;
+            tbCognome.Text = da.cognome;
+            tbPassword.Text = da.password;
+            tbUserID.Text = da.userid;
+            ddLevel.SelectedValue = da.level;
+            ddAmbito.SelectedValue = da.ambito;
+        }
+
+        private void FillLevel()
+        {
+            listLevel = new List<string>();
+
+            foreach (string s in Enum.GetNames(typeof(Tools.TipoUtente)))
+            {
+                listLevel.Add(s);
+            }
+
+            ddLevel.DataSource = listLevel;
+            ddLevel.DataBind();
+        }
+
+        protected void btnAvanti_Click(object sender, EventArgs e)
+        {
+            CollectData();
+        }
+
+        private void CollectData()
+        {
+            if (!edit)
+            {
+                da = new DynamicUser();
+                da.id_user = Guid.NewGuid().ToString();
+            }
+
+            da.cognome = tbCognome.Text;
+            da.email = tbEmail.Text;
+            da.level = ddLevel.SelectedValue;
+            da.nome = tbNome.Text;
+            da.password = tbPassword.Text;
+            da.userid = tbUserID.Text;
+            da.ambito = ddAmbito.SelectedValue.ToString();
+
+            if (!edit)
+            {
+                string description;
+                DynamicUser res = BLL_Utenti.CheckLogin(da.userid, da.password, out description);
+                if (res == null)
+                    SaveData();
+                else
+                {
+                    lblMsg.Text = "Username e password già in uso.";
+                }
+            }
+            else
+                UpdateData();
+        }
+
+        private void SaveData()
+        {
+            if (BLL_Utenti.InsertUtente(da) >= 0)
+                Response.Redirect("editUtenti.aspx");
+            else
+                lblMsg.Text = "Si è verificato un errore durante il salvataggio dei dati.";
+        }
+
+        private void UpdateData()
+        {
+            if (BLL_Utenti.UpdateUtente(da) >= 0)
+                Response.Redirect("editUtenti.aspx");
+            else
+                lblMsg.Text = "Si è verificato un errore durante il salvataggio dei dati.";
+        }
+    }
+}
