@@ -30,4 +30,18 @@ namespace Dynamic
         public bool entrata { get; set; }
         public string e_u { get; set; }
     }
+    
+    public class DynamicUser
+    {
+        public string id_user { get; set; }
+        public string nome { get; set; }
+        public string cognome { get; set; }
+        public string cognome_nome { get; set; }
+        public string email { get; set; }
+        public string userid { get; set; }
+        public string password { get; set; }
+        public string level { get; set; }
+        public string ambito { get; set; }
+        public bool frozen { get; set; }
+    }
 }
