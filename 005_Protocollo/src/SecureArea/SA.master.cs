@@ -23,7 +23,7 @@ namespace Protocollo.SecureArea
                     Response.Redirect("../");
                 }
 
-                if(Session["TipoUtente"].ToString() != Tools.TipoUtente.Admin.ToString())
+                if(Session["TipoUtente"].ToString() != Tools.TipoUtente.AMMINISTRATORE.ToString())
                 {
                     NavigationMenu.Items[1].ChildItems[0].Enabled = false;
                     NavigationMenu.Items[1].ChildItems[0].Text = "";
@@ -35,7 +35,7 @@ namespace Protocollo.SecureArea
                 lblNomeUtente.Text = Session["Utente"].ToString();
             }
 
-            if(Session["TipoUtente"].ToString() != Tools.TipoUtente.Admin.ToString())
+            if(Session["TipoUtente"].ToString() != Tools.TipoUtente.AMMINISTRATORE.ToString())
             {
                 NavigationMenu.Items[1].ChildItems[0].Enabled = false;
                 NavigationMenu.Items[1].ChildItems[0].Text = "";

@@ -36,7 +36,7 @@ namespace Protocollo.SecureArea
             gvProtocollo.PageIndex = pageIndex;
             gvProtocollo.DataSource = _list;
             gvProtocollo.DataBind();
-            if(Session["TipoUtente"].ToString() != Tools.TipoUtente.Admin.ToString())
+            if(Session["TipoUtente"].ToString() != Tools.TipoUtente.AMMINISTRATORE.ToString())
             {
                 gvProtocollo.Columns[11].Visible = false;
             }

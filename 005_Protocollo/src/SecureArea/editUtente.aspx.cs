@@ -34,7 +34,7 @@ namespace Protocollo.SecureArea
             if (!Page.IsPostBack)
             {
                 FillLevel();
-                if (Session["TipoUtente"].ToString() != Tools.TipoUtente.Admin.ToString())
+                if (Session["TipoUtente"].ToString() != Tools.TipoUtente.AMMINISTRATORE.ToString())
                 {
                     FillAmbito();
                 }

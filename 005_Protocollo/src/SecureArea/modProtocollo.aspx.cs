@@ -30,7 +30,7 @@ namespace Protocollo.SecureArea
         {
             if (!Page.IsPostBack)
             {
-                if (Session["TipoUtente"].ToString() == Tools.TipoUtente.Admin.ToString() && Request.QueryString["id"] != null)
+                if (Session["TipoUtente"].ToString() == Tools.TipoUtente.AMMINISTRATORE.ToString() && Request.QueryString["id"] != null)
                 {
                     DynamicProtocollo dp = BLL_Protocollo.GetProtocolloById(Request.QueryString["id"].ToString());
                     FillFields(dp);

@@ -32,7 +32,7 @@ namespace Protocollo.SecureArea
         {
             if (!Page.IsPostBack)
             {
-                if (Session["TipoUtente"].ToString() == Tools.TipoUtente.Admin.ToString())
+                if (Session["TipoUtente"].ToString() == Tools.TipoUtente.AMMINISTRATORE.ToString())
                 {
                     FillAmbiti();
                     pnlAmbitoAdmin.Visible = true;
@@ -73,7 +73,7 @@ namespace Protocollo.SecureArea
             if(Tools.UploadFile(Server.MapPath("../files/"), FileUpload1, out uploadfile) != "")
             {
                 DynamicProtocollo dp = new DynamicProtocollo();
-                if(Session["TipoUtente"].ToString() == Tools.TipoUtente.Admin.ToString())
+                if(Session["TipoUtente"].ToString() == Tools.TipoUtente.AMMINISTRATORE.ToString())
                 {
                     dp.Ambito = ddListAmbiti.SelectedValue.ToString();
                 }
