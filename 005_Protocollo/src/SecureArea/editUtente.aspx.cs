@@ -34,7 +34,7 @@ namespace Protocollo.SecureArea
             if (!Page.IsPostBack)
             {
                 FillLevel();
-                if (Session["TipoUtente"].ToString() != Tools.TipoUtente.AMMINISTRATORE.ToString())
+                if (Session["TipoUtente"].ToString() == Tools.TipoUtente.AMMINISTRATORE.ToString())
                 {
                     FillAmbito();
                 }
@@ -83,6 +83,7 @@ namespace Protocollo.SecureArea
         {
             tbNome.Text = da.nome;
             tbCognome.Text = da.cognome;
+            tbEmail.Text = da.email;
             tbPassword.Text = da.password;
             tbUserID.Text = da.userid;
             ddLevel.SelectedValue = da.level;
