@@ -1,0 +1,26 @@
+<%@ Page Title="Protocollo - Nuovo" Language="C#" MasterPageFile="~/SecureArea/SA.master" AutoEventWireup="true" Inherits="Protocollo.SecureArea.protocollo" %>
+<%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="asp" %>
+<asp:Content ContentPlaceHolderID="HeadContent" runat="server" />
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <h2>Nuovo protocollo</h2>
+    <p><asp:Label ID="lblMsg" runat="server" /></p>
+    <asp:Panel ID="pnlAmbitoAdmin" runat="server" Visible="false">
+        <p>Ambito: <asp:DropDownList ID="ddListAmbiti" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddListAmbiti_SelectedIndexChanged" /></p>
+    </asp:Panel>
+    <p>Numero: <asp:Label ID="lblNumero" runat="server" /> Data: <asp:Label ID="lblData" runat="server" /></p>
+    <p><asp:DropDownList ID="ddEntrata" runat="server">
+        <asp:ListItem Value="True" Text="Entrata" />
+        <asp:ListItem Value="False" Text="Uscita" />
+    </asp:DropDownList></p>
+    <p>Oggetto: <asp:TextBox ID="tbOggetto" runat="server" />
+        <asp:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="tbOggetto" ErrorMessage="Inserire l'oggetto" /></p>
+    <p>Destinatario: <asp:TextBox ID="tbDestinatario" runat="server" />
+        <asp:RequiredFieldValidator ID="RequiredFieldValidator2" runat="server" ControlToValidate="tbDestinatario" ErrorMessage="Inserire il destinatario" /></p>
+    <p>Mittente: <asp:TextBox ID="tbMittente" runat="server" />
+        <asp:RequiredFieldValidator ID="RequiredFieldValidator3" runat="server" ControlToValidate="tbMittente" ErrorMessage="Inserire il mittente" /></p>
+    <p>Note: <asp:TextBox ID="tbNote" runat="server" /></p>
+    <p>File: <asp:FileUpload ID="FileUpload1" runat="server" />
+        <asp:RequiredFieldValidator ID="RequiredFieldValidator4" runat="server" ControlToValidate="FileUpload1" ErrorMessage="Scegliere il file" /></p>
+    <p><asp:Button ID="btnSalva" runat="server" Text="Salva" OnClick="btnSalva_Click" /></p>
+    <asp:ConfirmButtonExtender ID="btnSalva_ConfirmButtonExtender" runat="server" TargetControlID="btnSalva" ConfirmText="Salvare i cambiamenti?" />
+</asp:Content>
