@@ -27,6 +27,7 @@ namespace Protocollo.SecureArea
             {
                 list = BLL_Protocollo.GetProtocollo();
                 list = list.OrderByDescending(a => a.Numero_int).ToList();
+                filteredList = null;
                 FillGrid(list, page_index);
             }
         }
