@@ -189,8 +189,9 @@ namespace Tests
         public void UpdateProtocollo_ModificaIlProtocollo()
         {
             DynamicProtocollo p = NuovoProtocollo("1/UFF/" + Anno, true, "vecchio.pdf");
-            BLL_Protocollo.InsertProtocollo(p);
-            BLL_Protocollo.UpdateProtocollo(new DynamicProtocollo { ID = p.ID, Oggetto = "NUOVO", Destinatario = "D", Mittente = "M", Note = "N", FilePath = "nuovo.pdf", Utente = "Bianchi Anna" });
+            p.ID = "PROT'" + p.ID;
+            Assert.Equal(1, BLL_Protocollo.InsertProtocollo(p));
+            Assert.Equal(1, BLL_Protocollo.UpdateProtocollo(new DynamicProtocollo { ID = p.ID, Oggetto = "NUOVO", Destinatario = "D", Mittente = "M", Note = "N", FilePath = "nuovo.pdf", Utente = "Bianchi Anna" }));
 
             DynamicProtocollo letto = BLL_Protocollo.GetProtocolloById(p.ID);
             Assert.Equal(new[] { "1/UFF/" + Anno, "NUOVO", "D", "M", "N", "nuovo.pdf", "Bianchi Anna" },
@@ -209,6 +210,10 @@ namespace Tests
             Assert.Equal(MESSAGES.ERRORS_MSG.ESTRAZIONE_DATI, msg);
             Assert.Null(BLL_Protocollo.GetAmbiti());
             Assert.Equal(-1, BLL_Utenti.InsertUtente(NuovoUtente("x", "y")));
+            Assert.Equal(-1, BLL_Utenti.DeleteUtente("00000000-0000-0000-0000-000000000001", ""));
+            Assert.Equal(-1, BLL_Protocollo.DeleteAmbito("UFF"));
+            Assert.Equal(-1, BLL_Protocollo.InsertProtocollo(NuovoProtocollo("1/UFF/2026", true, "a.pdf")));
+            Assert.Equal(-1, BLL_Protocollo.UpdateProtocollo(NuovoProtocollo("1/UFF/2026", true, "a.pdf")));
             Assert.Null(BLL_Protocollo.CreateNum("UFF"));
             Assert.Contains("CheckLogin: ", File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "/Log/error.txt"));
         }

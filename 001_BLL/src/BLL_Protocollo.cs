@@ -49,15 +49,17 @@ namespace BLL
             }
         }
 
-        public static void DeleteAmbito(string id)
+        public static int DeleteAmbito(string id)
         {
             try
             {
                 DAL.DAL_Protocollo.DeleteAmbito(id);
+                return 1;
             }
             catch (Exception ex)
             {
                 Tools.WriteLog("error", "DeleteAmbito: " + ex.InnerException);
+                return -1;
             }
         }
 
@@ -178,15 +180,17 @@ namespace BLL
             }
         }
 
-        public static void InsertProtocollo(DynamicProtocollo dp)
+        public static int InsertProtocollo(DynamicProtocollo dp)
         {
             try
             {
                 DAL.DAL_Protocollo.InsertProtocollo(dp);
+                return 1;
             }
             catch (Exception ex)
             {
                 Tools.WriteLog("error", "InsertProtocollo: " + ex.InnerException);
+                return -1;
             }
         }
 
@@ -203,15 +207,17 @@ namespace BLL
             }
         }
 
-        public static void UpdateProtocollo(DynamicProtocollo dp)
+        public static int UpdateProtocollo(DynamicProtocollo dp)
         {
             try
             {
                 DAL.DAL_Protocollo.UpdateProtocollo(dp);
+                return 1;
             }
             catch (Exception ex)
             {
                 Tools.WriteLog("error", "UpdateProtocollo: " + ex.InnerException);
+                return -1;
             }
         }
         #endregion

@@ -95,15 +95,17 @@ namespace BLL
             }
         }
 
-        public static void DeleteUtente(string id_user, string img)
+        public static int DeleteUtente(string id_user, string img)
         {
             try
             {
                 DAL.DAL_Utenti.DeleteUtente(id_user);
+                return 1;
             }
             catch (Exception ex)
             {
                 Tools.WriteLog("error", "DeleteUtente: " + ex.InnerException);
+                return -1;
             }
         }
         #endregion

@@ -62,6 +62,7 @@ namespace BLL
                     conn.Open();
                     if (conn.State == System.Data.ConnectionState.Open)
                         _connNetOK = true;
+                    conn.Close();
                 }
 
                 return _connNetOK;
@@ -81,6 +82,7 @@ namespace BLL
                 conn.Open();
                 if (conn.State == System.Data.ConnectionState.Open)
                     _connLocalOK = true;
+                conn.Close();
 
                 return _connLocalOK;
             }

@@ -408,7 +408,7 @@ namespace DAL
             public static string PROTOCOLLO_Insert(DynamicProtocollo du)
             {
                 return "INSERT INTO PROTOCOLLO ([ID], [NUMERO], [ENTRATA], [AMBITO], [DATA], [OGGETTO], [DESTINATARIO], [MITTENTE], [UTENTE], [NOTE], [FILEPATH], [DATA_CREAZIONE], [DATA_MODIFICA]) VALUES ('"
-                    + du.ID + "', '" + du.Numero.Replace("'", "''").Trim() + "', " + du.entrata.ToString() + ", '" + du.Ambito.Replace("'", "''").Trim() + "', '"
+                    + Escape(du.ID) + "', '" + du.Numero.Replace("'", "''").Trim() + "', " + du.entrata.ToString() + ", '" + du.Ambito.Replace("'", "''").Trim() + "', '"
                     + DateTime.Now + "', '" + du.Oggetto.Replace("'", "''").Trim() + "', '" + du.Destinatario.Replace("'", "''").Trim() + "', '" + du.Mittente.Replace("'", "''").Trim() + "', '"
                     + du.Utente.Replace("'", "''").Trim() + "', '" + du.Note.Replace("'", "''").Trim() + "', '" + du.FilePath.Replace("'", "''").Trim() + "', '"
                     + DateTime.Now + "', '" + DateTime.Now + "')";
@@ -423,7 +423,7 @@ namespace DAL
                     "', [NOTE] = '" + du.Note.Replace("'", "''").Trim() +
                     "', [FILEPATH] = '" + du.FilePath.Replace("'", "''").Trim() +
                     "', [DATA_MODIFICA] = '" + DateTime.Now +
-                    "' WHERE [ID] =  '" + du.ID + "'";
+                    "' WHERE [ID] =  '" + Escape(du.ID) + "'";
             }
 
             /// <summary>
