@@ -31,6 +31,7 @@ namespace Dynamic
         public string e_u { get; set; }
     }
     
+    [Serializable]
     public class DynamicUser
     {
         public string id_user { get; set; }

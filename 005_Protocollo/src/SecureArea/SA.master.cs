@@ -14,15 +14,19 @@ namespace Protocollo.SecureArea
         protected Menu NavigationMenu;
         protected ContentPlaceHolder MainContent;
 
+        protected void Page_Init(object sender, EventArgs e)
+        {
+            // Init della master precede il Page_Load della pagina: senza sessione (anche scaduta, in un postback) si torna al login
+            if (Session["Utente"] == null)
+            {
+                Response.Redirect("../");
+            }
+        }
+
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!Page.IsPostBack)
             {
-                if (Session["Utente"] == null)
-                {
-                    Response.Redirect("../");
-                }
-
                 if(Session["TipoUtente"].ToString() != Tools.TipoUtente.AMMINISTRATORE.ToString())
                 {
                     NavigationMenu.Items[1].ChildItems[0].Enabled = false;

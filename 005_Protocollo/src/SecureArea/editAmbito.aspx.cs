@@ -19,6 +19,10 @@ namespace Protocollo.SecureArea
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            // Pagina riservata agli amministratori: il menu ne nasconde soltanto la voce
+            if (Session["TipoUtente"].ToString() != Tools.TipoUtente.AMMINISTRATORE.ToString())
+                Response.Redirect("../default.aspx");
+
             if (!Page.IsPostBack)
             {
                 if (Request.QueryString["id"] != null)
@@ -54,7 +58,12 @@ namespace Protocollo.SecureArea
         protected void Delete_Click(object sender, ImageClickEventArgs e)
         {
             string id = ((ImageButton)sender).CommandArgument.ToString();
-            BLL_Protocollo.DeleteAmbito(id);
+            if (BLL_Protocollo.DeleteAmbito(id) < 0)
+            {
+                lblMsg.Text = MESSAGES.ERRORS_MSG.CANCELLAZIONE_DATI;
+                lblMsg.Visible = true;
+                return;
+            }
             Response.Redirect("editAmbito.aspx");
         }
 
@@ -64,25 +73,36 @@ namespace Protocollo.SecureArea
             {
                 if (btnSalva.Text == "Modifica")
                 {
-                    BLL_Protocollo.UpdateAmbito(new DynamicAmbito()
+                    if (BLL_Protocollo.UpdateAmbito(new DynamicAmbito()
                     {
                         Ambito = tbAmbito.Text,
                         Ambito_descizione = tbDescr.Text,
                         ID = Request.QueryString["id"].ToString()
-                    });
+                    }) < 0)
+                    {
+                        lblMsg.Text = MESSAGES.ERRORS_MSG.SALVATAGGIO_DATI;
+                        lblMsg.Visible = true;
+                        return;
+                    }
                 }
                 else
                 {
-                    BLL_Protocollo.InsertAmbito(new DynamicAmbito()
+                    if (BLL_Protocollo.InsertAmbito(new DynamicAmbito()
                     {
                         Ambito = tbAmbito.Text,
                         Ambito_descizione = tbDescr.Text,
                         ID = Guid.NewGuid().ToString()
-                    });
+                    }) < 0)
+                    {
+                        lblMsg.Text = MESSAGES.ERRORS_MSG.SALVATAGGIO_DATI;
+                        lblMsg.Visible = true;
+                        return;
+                    }
                 }
             }
             else
             {
+                lblMsg.Text = MESSAGES.WARNINGS_MSG.EMPTY_CONTENT;
                 lblMsg.Visible = true;
                 return;
             }

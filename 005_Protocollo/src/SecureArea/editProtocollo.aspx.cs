@@ -11,9 +11,10 @@ namespace Protocollo.SecureArea
 {
     public class editProtocollo : System.Web.UI.Page
     {
-        private static int page_index = 0;
-        private static List<DynamicProtocollo> list;
-        private static List<DynamicProtocollo> filteredList;
+        // Stato della pagina in sessione: ogni utente ha il proprio elenco, filtro e pagina
+        private int page_index { get { return Session["editProtocollo.page_index"] == null ? 0 : (int)Session["editProtocollo.page_index"]; } set { Session["editProtocollo.page_index"] = value; } }
+        private List<DynamicProtocollo> list { get { return (List<DynamicProtocollo>)Session["editProtocollo.list"]; } set { Session["editProtocollo.list"] = value; } }
+        private List<DynamicProtocollo> filteredList { get { return (List<DynamicProtocollo>)Session["editProtocollo.filteredList"]; } set { Session["editProtocollo.filteredList"] = value; } }
 
         protected AjaxControlToolkit.ToolkitScriptManager ToolkitScriptManager1;
         protected TextBox tbSearch;
@@ -59,7 +60,7 @@ namespace Protocollo.SecureArea
                 object filePath = DataBinder.Eval(e.Row.DataItem, "FilePath");
                 if (filePath != null)
                 {
-                    imb.Attributes.Add("onclick", String.Format("OpenFile(\"{0}\")", filePath.ToString()));
+                    imb.Attributes.Add("onclick", String.Format("OpenFile(\"{0}\")", HttpUtility.JavaScriptStringEncode(filePath.ToString())));
                 }
             }
         }
@@ -117,6 +118,7 @@ namespace Protocollo.SecureArea
             }
             else
             {
+                filteredList = null;
                 FillGrid(list, page_index);
             }
         }

@@ -10,9 +10,10 @@ namespace Protocollo.SecureArea
 {
     public class editUtente : System.Web.UI.Page
     {
-        internal static DynamicUser da;
-        internal static bool edit = false;
-        internal static List<string> listLevel;
+        // Utente e modalità nel ViewState: ogni pagina aperta ha i propri
+        internal DynamicUser da { get { return (DynamicUser)ViewState["da"]; } set { ViewState["da"] = value; } }
+        internal bool edit { get { return ViewState["edit"] != null && (bool)ViewState["edit"]; } set { ViewState["edit"] = value; } }
+        internal List<string> listLevel;
 
         protected Label lblMsg;
         protected Label lblTitolo;
@@ -31,6 +32,10 @@ namespace Protocollo.SecureArea
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            // Pagina riservata agli amministratori: il menu ne nasconde soltanto la voce
+            if (Session["TipoUtente"].ToString() != Tools.TipoUtente.AMMINISTRATORE.ToString())
+                Response.Redirect("../default.aspx");
+
             if (!Page.IsPostBack)
             {
                 FillLevel();

@@ -17,6 +17,10 @@ namespace Protocollo.SecureArea
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            // Pagina riservata agli amministratori: il menu ne nasconde soltanto la voce
+            if (Session["TipoUtente"].ToString() != Tools.TipoUtente.AMMINISTRATORE.ToString())
+                Response.Redirect("../default.aspx");
+
             if (!Page.IsPostBack)
             {
                 FillUtenti();
@@ -40,7 +44,11 @@ namespace Protocollo.SecureArea
         {
             string id = ((ImageButton)sender).CommandArgument.ToString();
             string imgUrl = ((ImageButton)sender).ImageUrl.ToString();
-            BLL_Utenti.DeleteUtente(id, imgUrl);
+            if (BLL_Utenti.DeleteUtente(id, imgUrl) < 0)
+            {
+                lblMsg.Text = MESSAGES.ERRORS_MSG.CANCELLAZIONE_DATI;
+                return;
+            }
             Response.Redirect("editUtenti.aspx");
         }
     }

@@ -57,7 +57,7 @@ namespace Protocollo.SecureArea
             if (!String.IsNullOrEmpty(dp.FilePath))
             {
                 imbFile.Visible = true;
-                imbFile.Attributes.Add("onclick", String.Format("OpenFile(\"{0}\")", dp.FilePath));
+                imbFile.Attributes.Add("onclick", String.Format("OpenFile(\"{0}\")", HttpUtility.JavaScriptStringEncode(dp.FilePath)));
             }
             else
             {
@@ -72,7 +72,7 @@ namespace Protocollo.SecureArea
                 string uploadfile;
                 if (Tools.UploadFile(Server.MapPath("../files/"), FileUpload1, out uploadfile) != "")
                 {
-                    BLL_Protocollo.UpdateProtocollo(new DynamicProtocollo()
+                    if (BLL_Protocollo.UpdateProtocollo(new DynamicProtocollo()
                     {
                         Ambito = lblAmbito.Text,
                         Destinatario = tbDestinatario.Text.ToUpper(),
@@ -83,7 +83,11 @@ namespace Protocollo.SecureArea
                         Numero = lblNumero.Text.ToUpper(),
                         Oggetto = tbOggetto.Text.ToUpper(),
                         Utente = Session["Utente"].ToString()
-                    });
+                    }) < 0)
+                    {
+                        lblMsg.Text = "Si è verificato un errore in fase di salvataggio";
+                        return;
+                    }
                 }
                 else
                 {
@@ -93,7 +97,7 @@ namespace Protocollo.SecureArea
             }
             else
             {
-                BLL_Protocollo.UpdateProtocollo(new DynamicProtocollo()
+                if (BLL_Protocollo.UpdateProtocollo(new DynamicProtocollo()
                 {
                     Ambito = lblAmbito.Text,
                     Destinatario = tbDestinatario.Text.ToUpper(),
@@ -104,7 +108,11 @@ namespace Protocollo.SecureArea
                     Numero = lblNumero.Text.ToUpper(),
                     Oggetto = tbOggetto.Text.ToUpper(),
                     Utente = Session["Utente"].ToString()
-                });
+                }) < 0)
+                {
+                    lblMsg.Text = "Si è verificato un errore in fase di salvataggio";
+                    return;
+                }
             }
             Response.Redirect("editProtocollo.aspx");
         }

@@ -91,8 +91,10 @@ namespace Protocollo.SecureArea
                 dp.Utente = Session["Utente"].ToString();
                 dp.entrata = Convert.ToBoolean(ddEntrata.SelectedValue);
 
-                BLL_Protocollo.InsertProtocollo(dp);
-                Response.Redirect("protocollo.aspx");
+                if (BLL_Protocollo.InsertProtocollo(dp) >= 0)
+                    Response.Redirect("protocollo.aspx");
+                else
+                    lblMsg.Text = "Si è verificato un errore in fase di salvataggio";
             }
             else
             {
