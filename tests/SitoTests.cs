@@ -273,6 +273,10 @@ namespace Tests
             sito.DatabaseGuasto(() => admin.Post(new Dictionary<string, string> { { "btnSalva", "Salva" } }));
             Assert.Contains("Si è verificato un errore in fase di salvataggio", admin.Html);
 
+            admin.Get("SecureArea/editAmbito.aspx");
+            sito.DatabaseGuasto(() => admin.Post(new Dictionary<string, string> { { "tbAmbito", "AMM" }, { "btnSalva", "Salva" } }));
+            Assert.Contains(BLL.MESSAGES.ERRORS_MSG.SALVATAGGIO_DATI, admin.Html);
+
             foreach (string pagina in new[] { "editAmbito.aspx", "editUtenti.aspx" })
             {
                 admin.Get("SecureArea/" + pagina);
