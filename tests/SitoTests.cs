@@ -16,7 +16,7 @@ namespace Tests
 {
     /// <summary>
     /// Il sito come lo avvia ./run (fastcgi-mono-server4 dietro nginx con nginx.conf), su una copia
-    /// di 005_Protocollo/src con un database nuovo: ambito UFF, l'utente lverdi (UTENTE) e i
+    /// di Protocollo/src con un database nuovo: ambito UFF, l'utente lverdi (UTENTE) e i
     /// protocolli da 1 a 12 (i dispari in entrata, i pari in uscita).
     /// </summary>
     public class Sito : IDisposable
@@ -28,7 +28,7 @@ namespace Tests
         public Sito()
         {
             string radice = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", ".."));
-            Copia(Path.Combine(radice, "005_Protocollo", "src"), cartella);
+            Copia(Path.Combine(radice, "Protocollo", "src"), cartella);
             string temp = cartella + "-nginx";
             Directory.CreateDirectory(temp);
             int porta = PortaLibera(), fastcgi = PortaLibera();
