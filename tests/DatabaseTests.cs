@@ -96,18 +96,18 @@ namespace Tests
         [Fact]
         public void Ambiti_InserisciLeggiModificaElimina()
         {
-            DynamicAmbito a = new DynamicAmbito { ID = Guid.NewGuid().ToString(), Ambito = "UFF", Ambito_descizione = "Ufficio dell'ente" };
+            DynamicAmbito a = new DynamicAmbito { ID = Guid.NewGuid().ToString(), Ambito = "UFF", Ambito_descrizione = "Ufficio dell'ente" };
             Assert.Equal(1, BLL_Protocollo.InsertAmbito(a));
-            BLL_Protocollo.InsertAmbito(new DynamicAmbito { ID = Guid.NewGuid().ToString(), Ambito = "AMM", Ambito_descizione = "" });
+            BLL_Protocollo.InsertAmbito(new DynamicAmbito { ID = Guid.NewGuid().ToString(), Ambito = "AMM", Ambito_descrizione = "" });
             Assert.Equal(new[] { "UFF", "AMM" }, BLL_Protocollo.GetAmbiti().Select(x => x.Ambito));
-            Assert.Equal("Ufficio dell'ente", BLL_Protocollo.GetAmbitoById(a.ID).Ambito_descizione);
+            Assert.Equal("Ufficio dell'ente", BLL_Protocollo.GetAmbitoById(a.ID).Ambito_descrizione);
 
             a.Ambito = "SEG";
-            a.Ambito_descizione = "Segreteria";
+            a.Ambito_descrizione = "Segreteria";
             Assert.Equal(1, BLL_Protocollo.UpdateAmbito(a));
             DynamicAmbito letto = BLL_Protocollo.GetAmbitoById(a.ID);
             Assert.Equal("SEG", letto.Ambito);
-            Assert.Equal("Segreteria", letto.Ambito_descizione);
+            Assert.Equal("Segreteria", letto.Ambito_descrizione);
 
             BLL_Protocollo.DeleteAmbito(a.ID);
             Assert.Null(BLL_Protocollo.GetAmbitoById(a.ID));

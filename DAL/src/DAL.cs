@@ -355,7 +355,7 @@ namespace DAL
             /// <param name="du">l'ambito da inserire</param>
             public static string AMBITI_Insert(DynamicAmbito du)
             {
-                return "INSERT INTO AMBITI ([ID], [AMBITO], [AMBITO_DESCRIZIONE]) VALUES ('" + Escape(du.ID) + "', '" + du.Ambito.Replace("'", "''").Trim() + "', '" + du.Ambito_descizione.Replace("'", "''").Trim() + "')";
+                return "INSERT INTO AMBITI ([ID], [AMBITO], [AMBITO_DESCRIZIONE]) VALUES ('" + Escape(du.ID) + "', '" + du.Ambito.Replace("'", "''").Trim() + "', '" + du.Ambito_descrizione.Replace("'", "''").Trim() + "')";
             }
 
             /// <summary>
@@ -365,7 +365,7 @@ namespace DAL
             public static string AMBITI_Update(DynamicAmbito du)
             {
                 return "UPDATE AMBITI SET [AMBITO] = '" + du.Ambito.Replace("'", "''").Trim() +
-                    "',  [AMBITO_DESCRIZIONE] = '" + du.Ambito_descizione.Replace("'", "''").Trim() +
+                    "',  [AMBITO_DESCRIZIONE] = '" + du.Ambito_descrizione.Replace("'", "''").Trim() +
                     "' WHERE [ID] =  '" + Escape(du.ID) + "'";
             }
 

@@ -7,7 +7,7 @@ namespace Dynamic
         public string ID { get; set; }
         public string Protocollo { get; set; }
         public string Ambito { get; set; }
-        public string Ambito_descizione { get; set; }
+        public string Ambito_descrizione { get; set; }
     }
     
     public class DynamicProtocollo

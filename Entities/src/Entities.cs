@@ -11,7 +11,7 @@ namespace Entities
         {
             DynamicAmbito d = new DynamicAmbito();
             d.Ambito = obj.AMBITO;
-            d.Ambito_descizione = obj.AMBITO_DESCRIZIONE;
+            d.Ambito_descrizione = obj.AMBITO_DESCRIZIONE;
             d.ID = obj.ID;
 
             return d;

@@ -11,7 +11,7 @@
     <asp:GridView ID="GridView1" runat="server" AutoGenerateColumns="false">
         <Columns>
             <asp:BoundField DataField="Ambito" HeaderText="Ambito" />
-            <asp:BoundField DataField="Ambito_descizione" HeaderText="Descrizione" />
+            <asp:BoundField DataField="Ambito_descrizione" HeaderText="Descrizione" />
             <asp:TemplateField>
                 <ItemTemplate>
                     <asp:ImageButton ID="ImageButton1" runat="server" AlternateText="Modifica" CommandArgument='<%# Eval("ID") %>' OnClick="Modifica_Click" />

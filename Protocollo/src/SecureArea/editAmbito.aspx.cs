@@ -39,7 +39,7 @@ namespace Protocollo.SecureArea
         {
             DynamicAmbito da = BLL_Protocollo.GetAmbitoById(Request.QueryString["id"].ToString());
             tbAmbito.Text = da.Ambito;
-            tbDescr.Text = da.Ambito_descizione;
+            tbDescr.Text = da.Ambito_descrizione;
         }
 
         private void Fill()
@@ -76,7 +76,7 @@ namespace Protocollo.SecureArea
                     if (BLL_Protocollo.UpdateAmbito(new DynamicAmbito()
                     {
                         Ambito = tbAmbito.Text,
-                        Ambito_descizione = tbDescr.Text,
+                        Ambito_descrizione = tbDescr.Text,
                         ID = Request.QueryString["id"].ToString()
                     }) < 0)
                     {
@@ -90,7 +90,7 @@ namespace Protocollo.SecureArea
                     if (BLL_Protocollo.InsertAmbito(new DynamicAmbito()
                     {
                         Ambito = tbAmbito.Text,
-                        Ambito_descizione = tbDescr.Text,
+                        Ambito_descrizione = tbDescr.Text,
                         ID = Guid.NewGuid().ToString()
                     }) < 0)
                     {
