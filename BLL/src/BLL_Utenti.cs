@@ -67,11 +67,11 @@ namespace BLL
             }
         }
 
-        public static int InsertUtente(DynamicUser da)
+        public static int InsertUtente(DynamicUser du)
         {
             try
             {
-                DAL.DAL_Utenti.InsertUtente(da);
+                DAL.DAL_Utenti.InsertUtente(du);
                 return 1;
             }
             catch (Exception ex)
@@ -81,11 +81,11 @@ namespace BLL
             }
         }
 
-        public static int UpdateUtente(DynamicUser da)
+        public static int UpdateUtente(DynamicUser du)
         {
             try
             {
-                DAL.DAL_Utenti.UpdateUtente(da);
+                DAL.DAL_Utenti.UpdateUtente(du);
                 return 1;
             }
             catch (Exception ex)

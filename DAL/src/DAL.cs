@@ -29,9 +29,9 @@ namespace DAL
                 if (db.AMBITI.Count > 0)
                 {
                     int index = 0;
-                    foreach (Entities.protocollo.AMBITIRow du in db.AMBITI.Rows)
+                    foreach (Entities.protocollo.AMBITIRow row in db.AMBITI.Rows)
                     {
-                        DynamicAmbito ris = Entities.Entities.getDynamicAmbito(du);
+                        DynamicAmbito ris = Entities.Entities.getDynamicAmbito(row);
                         lstAmbito.Insert(index++, ris);
                     }
                     return lstAmbito;
@@ -134,7 +134,7 @@ namespace DAL
         /// </summary>
         public static List<DynamicProtocollo> GetProtocollo()
         {
-            List<DynamicProtocollo> lstAmbito = new List<DynamicProtocollo>();
+            List<DynamicProtocollo> lstProtocollo = new List<DynamicProtocollo>();
 
             using (OleDbConnection oConn = new OleDbConnection())
             {
@@ -148,20 +148,20 @@ namespace DAL
                 if (db.PROTOCOLLO.Count > 0)
                 {
                     int index = 0;
-                    foreach (Entities.protocollo.PROTOCOLLORow du in db.PROTOCOLLO.Rows)
+                    foreach (Entities.protocollo.PROTOCOLLORow row in db.PROTOCOLLO.Rows)
                     {
-                        DynamicProtocollo ris = Entities.Entities.getDynamicProtocollo(du);
-                        lstAmbito.Insert(index++, ris);
+                        DynamicProtocollo ris = Entities.Entities.getDynamicProtocollo(row);
+                        lstProtocollo.Insert(index++, ris);
                     }
-                    return lstAmbito;
+                    return lstProtocollo;
                 }
             }
-            return lstAmbito;
+            return lstProtocollo;
         }
 
         public static List<string> GetNumProtocolloList()
         {
-            List<string> lstAmbito = new List<string>();
+            List<string> lstNumero = new List<string>();
 
             using (OleDbConnection oConn = new OleDbConnection())
             {
@@ -175,15 +175,15 @@ namespace DAL
                 if (db.PROTOCOLLO.Count > 0)
                 {
                     int index = 0;
-                    foreach (Entities.protocollo.PROTOCOLLORow du in db.PROTOCOLLO.Rows)
+                    foreach (Entities.protocollo.PROTOCOLLORow row in db.PROTOCOLLO.Rows)
                     {
-                        string ris = Entities.Entities.getDynamicProtocolloNum(du);
-                        lstAmbito.Insert(index++, ris);
+                        string ris = Entities.Entities.getDynamicProtocolloNum(row);
+                        lstNumero.Insert(index++, ris);
                     }
-                    return lstAmbito;
+                    return lstNumero;
                 }
             }
-            return lstAmbito;
+            return lstNumero;
         }
 
         /// <summary>
@@ -352,31 +352,31 @@ namespace DAL
             /// <summary>
             /// Query per la scrittura di un nuovo ambito
             /// </summary>
-            /// <param name="du">l'ambito da inserire</param>
-            public static string AMBITI_Insert(DynamicAmbito du)
+            /// <param name="da">l'ambito da inserire</param>
+            public static string AMBITI_Insert(DynamicAmbito da)
             {
-                return "INSERT INTO AMBITI ([ID], [AMBITO], [AMBITO_DESCRIZIONE]) VALUES ('" + Escape(du.ID) + "', '" + du.Ambito.Replace("'", "''").Trim() + "', '" + du.Ambito_descrizione.Replace("'", "''").Trim() + "')";
+                return "INSERT INTO AMBITI ([ID], [AMBITO], [AMBITO_DESCRIZIONE]) VALUES ('" + Escape(da.ID) + "', '" + da.Ambito.Replace("'", "''").Trim() + "', '" + da.Ambito_descrizione.Replace("'", "''").Trim() + "')";
             }
 
             /// <summary>
             /// Query per aggiornare le info di un ambito
             /// </summary>
-            /// <param name="du">l'ambito da aggiornare</param>
-            public static string AMBITI_Update(DynamicAmbito du)
+            /// <param name="da">l'ambito da aggiornare</param>
+            public static string AMBITI_Update(DynamicAmbito da)
             {
-                return "UPDATE AMBITI SET [AMBITO] = '" + du.Ambito.Replace("'", "''").Trim() +
-                    "',  [AMBITO_DESCRIZIONE] = '" + du.Ambito_descrizione.Replace("'", "''").Trim() +
-                    "' WHERE [ID] =  '" + Escape(du.ID) + "'";
+                return "UPDATE AMBITI SET [AMBITO] = '" + da.Ambito.Replace("'", "''").Trim() +
+                    "',  [AMBITO_DESCRIZIONE] = '" + da.Ambito_descrizione.Replace("'", "''").Trim() +
+                    "' WHERE [ID] =  '" + Escape(da.ID) + "'";
             }
 
             /// <summary>
             /// Recupero un ambito da un id
             /// </summary>
-            /// <param name="idUser">id dell'ambito da recuperare</param>
+            /// <param name="idAmbito">id dell'ambito da recuperare</param>
             /// <returns>la query di recupero</returns>
-            internal static string AMBITI_GetById(string idUser)
+            internal static string AMBITI_GetById(string idAmbito)
             {
-                return "SELECT * FROM AMBITI WHERE [ID] = '" + Escape(idUser) + "'";
+                return "SELECT * FROM AMBITI WHERE [ID] = '" + Escape(idAmbito) + "'";
             }
         }
 
@@ -404,36 +404,36 @@ namespace DAL
             /// <summary>
             /// Query per la scrittura di un nuovo protocollo
             /// </summary>
-            /// <param name="du">il protocollo da inserire</param>
-            public static string PROTOCOLLO_Insert(DynamicProtocollo du)
+            /// <param name="dp">il protocollo da inserire</param>
+            public static string PROTOCOLLO_Insert(DynamicProtocollo dp)
             {
                 return "INSERT INTO PROTOCOLLO ([ID], [NUMERO], [ENTRATA], [AMBITO], [DATA], [OGGETTO], [DESTINATARIO], [MITTENTE], [UTENTE], [NOTE], [FILEPATH], [DATA_CREAZIONE], [DATA_MODIFICA]) VALUES ('"
-                    + Escape(du.ID) + "', '" + du.Numero.Replace("'", "''").Trim() + "', " + du.entrata.ToString() + ", '" + du.Ambito.Replace("'", "''").Trim() + "', '"
-                    + DateTime.Now + "', '" + du.Oggetto.Replace("'", "''").Trim() + "', '" + du.Destinatario.Replace("'", "''").Trim() + "', '" + du.Mittente.Replace("'", "''").Trim() + "', '"
-                    + du.Utente.Replace("'", "''").Trim() + "', '" + du.Note.Replace("'", "''").Trim() + "', '" + du.FilePath.Replace("'", "''").Trim() + "', '"
+                    + Escape(dp.ID) + "', '" + dp.Numero.Replace("'", "''").Trim() + "', " + dp.entrata.ToString() + ", '" + dp.Ambito.Replace("'", "''").Trim() + "', '"
+                    + DateTime.Now + "', '" + dp.Oggetto.Replace("'", "''").Trim() + "', '" + dp.Destinatario.Replace("'", "''").Trim() + "', '" + dp.Mittente.Replace("'", "''").Trim() + "', '"
+                    + dp.Utente.Replace("'", "''").Trim() + "', '" + dp.Note.Replace("'", "''").Trim() + "', '" + dp.FilePath.Replace("'", "''").Trim() + "', '"
                     + DateTime.Now + "', '" + DateTime.Now + "')";
             }
 
-            public static string PROTOCOLLO_Update(DynamicProtocollo du)
+            public static string PROTOCOLLO_Update(DynamicProtocollo dp)
             {
-                return "UPDATE PROTOCOLLO SET [OGGETTO] = '" + du.Oggetto.Replace("'", "''").Trim() +
-                    "', [DESTINATARIO] = '" + du.Destinatario.Replace("'", "''").Trim() +
-                    "', [MITTENTE] = '" + du.Mittente.Replace("'", "''").Trim() +
-                    "', [UTENTE] = '" + du.Utente.Replace("'", "''").Trim() +
-                    "', [NOTE] = '" + du.Note.Replace("'", "''").Trim() +
-                    "', [FILEPATH] = '" + du.FilePath.Replace("'", "''").Trim() +
+                return "UPDATE PROTOCOLLO SET [OGGETTO] = '" + dp.Oggetto.Replace("'", "''").Trim() +
+                    "', [DESTINATARIO] = '" + dp.Destinatario.Replace("'", "''").Trim() +
+                    "', [MITTENTE] = '" + dp.Mittente.Replace("'", "''").Trim() +
+                    "', [UTENTE] = '" + dp.Utente.Replace("'", "''").Trim() +
+                    "', [NOTE] = '" + dp.Note.Replace("'", "''").Trim() +
+                    "', [FILEPATH] = '" + dp.FilePath.Replace("'", "''").Trim() +
                     "', [DATA_MODIFICA] = '" + DateTime.Now +
-                    "' WHERE [ID] =  '" + Escape(du.ID) + "'";
+                    "' WHERE [ID] =  '" + Escape(dp.ID) + "'";
             }
 
             /// <summary>
             /// Recupero un protocollo da un id
             /// </summary>
-            /// <param name="idUser">id del protocollo da recuperare</param>
+            /// <param name="idProtocollo">id del protocollo da recuperare</param>
             /// <returns>la query di recupero</returns>
-            internal static string PROTOCOLLO_GetById(string idUser)
+            internal static string PROTOCOLLO_GetById(string idProtocollo)
             {
-                return "SELECT * FROM PROTOCOLLO WHERE [ID] = '" + Escape(idUser) + "'";
+                return "SELECT * FROM PROTOCOLLO WHERE [ID] = '" + Escape(idProtocollo) + "'";
             }
         }
         #endregion
@@ -491,9 +491,9 @@ namespace DAL
                 if (db.UTENTI.Count > 0)
                 {
                     int index = 0;
-                    foreach (Entities.protocollo.UTENTIRow du in db.UTENTI.Rows)
+                    foreach (Entities.protocollo.UTENTIRow row in db.UTENTI.Rows)
                     {
-                        DynamicUser ris = Entities.Entities.getDynamicUser(du);
+                        DynamicUser ris = Entities.Entities.getDynamicUser(row);
                         lstUser.Insert(index++, ris);
                     }
                     return lstUser;
@@ -534,15 +534,15 @@ namespace DAL
         /// int ris = codice di esito
         /// 1 -> tutto ok
         /// </summary>
-        /// <param name="da">l'utente da inserire nel database</param>
+        /// <param name="du">l'utente da inserire nel database</param>
         /// <returns>esito della query</returns>
-        public static int InsertUtente(DynamicUser da)
+        public static int InsertUtente(DynamicUser du)
         {
             using (OleDbConnection oConn = new OleDbConnection())
             {
                 oConn.ConnectionString = Globals.ConnectionString;
                 protocollo db = new Entities.protocollo();
-                OleDbCommand ocommand = new OleDbCommand(SQLString.Utenti.UTENTI_Insert(da), oConn);
+                OleDbCommand ocommand = new OleDbCommand(SQLString.Utenti.UTENTI_Insert(du), oConn);
                 oConn.Open();
                 ocommand.ExecuteNonQuery();
             }
@@ -554,15 +554,15 @@ namespace DAL
         /// int ris = codice di esito
         /// 1 -> tutto ok
         /// </summary>
-        /// <param name="da">l'utente da aggiornare</param>
+        /// <param name="du">l'utente da aggiornare</param>
         /// <returns>esito della query</returns>
-        public static int UpdateUtente(DynamicUser da)
+        public static int UpdateUtente(DynamicUser du)
         {
             using (OleDbConnection oConn = new OleDbConnection())
             {
                 oConn.ConnectionString = Globals.ConnectionString;
                 protocollo db = new Entities.protocollo();
-                OleDbCommand ocommand = new OleDbCommand(SQLString.Utenti.UTENTI_Update(da), oConn);
+                OleDbCommand ocommand = new OleDbCommand(SQLString.Utenti.UTENTI_Update(du), oConn);
                 oConn.Open();
                 ocommand.ExecuteNonQuery();
             }

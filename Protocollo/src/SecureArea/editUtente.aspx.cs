@@ -11,7 +11,7 @@ namespace Protocollo.SecureArea
     public class editUtente : System.Web.UI.Page
     {
         // Utente e modalità nel ViewState: ogni pagina aperta ha i propri
-        internal DynamicUser da { get { return (DynamicUser)ViewState["da"]; } set { ViewState["da"] = value; } }
+        internal DynamicUser du { get { return (DynamicUser)ViewState["du"]; } set { ViewState["du"] = value; } }
         internal bool edit { get { return ViewState["edit"] != null && (bool)ViewState["edit"]; } set { ViewState["edit"] = value; } }
         internal List<string> listLevel;
 
@@ -72,12 +72,12 @@ namespace Protocollo.SecureArea
         private void FillData()
         {
             if (!edit)
-                da = new DynamicUser();
+                du = new DynamicUser();
             else
             {
                 btnAvanti0.Text = "Modifica";
-                da = BLL_Utenti.GetUtenteById(Request.QueryString["id"].ToString());
-                if (da != null)
+                du = BLL_Utenti.GetUtenteById(Request.QueryString["id"].ToString());
+                if (du != null)
                     FillFields();
                 else
                     lblMsg.Text = "Si è verificato un errore durante la lettura dei dati.";
@@ -86,13 +86,13 @@ namespace Protocollo.SecureArea
 
         private void FillFields()
         {
-            tbNome.Text = da.nome;
-            tbCognome.Text = da.cognome;
-            tbEmail.Text = da.email;
-            tbPassword.Text = da.password;
-            tbUserID.Text = da.userid;
-            ddLevel.SelectedValue = da.level;
-            ddAmbito.SelectedValue = da.ambito;
+            tbNome.Text = du.nome;
+            tbCognome.Text = du.cognome;
+            tbEmail.Text = du.email;
+            tbPassword.Text = du.password;
+            tbUserID.Text = du.userid;
+            ddLevel.SelectedValue = du.level;
+            ddAmbito.SelectedValue = du.ambito;
         }
 
         private void FillLevel()
@@ -117,22 +117,22 @@ namespace Protocollo.SecureArea
         {
             if (!edit)
             {
-                da = new DynamicUser();
-                da.id_user = Guid.NewGuid().ToString();
+                du = new DynamicUser();
+                du.id_user = Guid.NewGuid().ToString();
             }
 
-            da.cognome = tbCognome.Text;
-            da.email = tbEmail.Text;
-            da.level = ddLevel.SelectedValue;
-            da.nome = tbNome.Text;
-            da.password = tbPassword.Text;
-            da.userid = tbUserID.Text;
-            da.ambito = ddAmbito.SelectedValue.ToString();
+            du.cognome = tbCognome.Text;
+            du.email = tbEmail.Text;
+            du.level = ddLevel.SelectedValue;
+            du.nome = tbNome.Text;
+            du.password = tbPassword.Text;
+            du.userid = tbUserID.Text;
+            du.ambito = ddAmbito.SelectedValue.ToString();
 
             if (!edit)
             {
                 string description;
-                DynamicUser res = BLL_Utenti.CheckLogin(da.userid, da.password, out description);
+                DynamicUser res = BLL_Utenti.CheckLogin(du.userid, du.password, out description);
                 if (res == null)
                     SaveData();
                 else
@@ -146,7 +146,7 @@ namespace Protocollo.SecureArea
 
         private void SaveData()
         {
-            if (BLL_Utenti.InsertUtente(da) >= 0)
+            if (BLL_Utenti.InsertUtente(du) >= 0)
                 Response.Redirect("editUtenti.aspx");
             else
                 lblMsg.Text = "Si è verificato un errore durante il salvataggio dei dati.";
@@ -154,7 +154,7 @@ namespace Protocollo.SecureArea
 
         private void UpdateData()
         {
-            if (BLL_Utenti.UpdateUtente(da) >= 0)
+            if (BLL_Utenti.UpdateUtente(du) >= 0)
                 Response.Redirect("editUtenti.aspx");
             else
                 lblMsg.Text = "Si è verificato un errore durante il salvataggio dei dati.";
