@@ -137,9 +137,7 @@ namespace BLL
             string[] _separator = new string[] { "/" };
             string[] arrayNum = numString.Split(_separator, StringSplitOptions.None);
 
-            int _num = Convert.ToInt32(arrayNum[0]);
-
-            return _num;
+            return Convert.ToInt32(arrayNum[0]);
         }
 
         #endregion
@@ -164,11 +162,11 @@ namespace BLL
                     }
 
                     int numResult = numList_int.Max() + 1;
-                    num = numResult + "/" + ambito + "/" + DateTime.Now.Year.ToString(); ;
+                    num = numResult + "/" + ambito + "/" + DateTime.Now.Year.ToString();
                 }
                 else
                 {
-                    num = "1/" + ambito + "/" + DateTime.Now.Year.ToString(); ;
+                    num = "1/" + ambito + "/" + DateTime.Now.Year.ToString();
                 }
 
                 return num;

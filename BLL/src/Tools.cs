@@ -40,8 +40,6 @@ namespace BLL
             bool _connNetOK = false;
             try
             {
-                string pingIP = ipAddress;
-
                 Ping pingSender = new Ping();
                 PingOptions options = new PingOptions();
 
@@ -54,7 +52,7 @@ namespace BLL
                 byte[] buffer = Encoding.ASCII.GetBytes(data);
                 int timeout = 120;
 
-                PingReply reply = pingSender.Send(pingIP, timeout, buffer, options);
+                PingReply reply = pingSender.Send(ipAddress, timeout, buffer, options);
                 if (reply.Status == IPStatus.Success)
                 {
                     SqlConnection conn = new SqlConnection("Data Source=" + ipAddress + connectionString);

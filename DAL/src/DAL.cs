@@ -53,7 +53,6 @@ namespace DAL
             using (OleDbConnection oConn = new OleDbConnection())
             {
                 oConn.ConnectionString = Globals.ConnectionString;
-                protocollo db = new Entities.protocollo();
                 OleDbCommand ocommand = new OleDbCommand(SQLString.Ambiti.AMBITI_Insert(da), oConn);
                 oConn.Open();
                 ocommand.ExecuteNonQuery();
@@ -73,7 +72,6 @@ namespace DAL
             using (OleDbConnection oConn = new OleDbConnection())
             {
                 oConn.ConnectionString = Globals.ConnectionString;
-                protocollo db = new Entities.protocollo();
                 OleDbCommand ocommand = new OleDbCommand(SQLString.Ambiti.AMBITI_Update(da), oConn);
                 oConn.Open();
                 ocommand.ExecuteNonQuery();
@@ -93,7 +91,6 @@ namespace DAL
             using (OleDbConnection oConn = new OleDbConnection())
             {
                 oConn.ConnectionString = Globals.ConnectionString;
-                protocollo db = new Entities.protocollo();
                 OleDbCommand ocommand = new OleDbCommand(SQLString.Ambiti.AMBITI_Delete(id), oConn);
                 oConn.Open();
                 ocommand.ExecuteNonQuery();
@@ -111,7 +108,6 @@ namespace DAL
             {
                 oConn.ConnectionString = Globals.ConnectionString;
                 protocollo db = new Entities.protocollo();
-                DynamicAmbito du = new DynamicAmbito();
                 OleDbCommand ocommand = new OleDbCommand(SQLString.Ambiti.AMBITI_GetById(id), oConn);
                 OleDbDataAdapter adapter = new OleDbDataAdapter(ocommand);
                 adapter.SelectCommand = ocommand;
@@ -119,8 +115,7 @@ namespace DAL
                 adapter.Fill(db.AMBITI);
                 if (db.AMBITI.Count > 0)
                 {
-                    du = Entities.Entities.getDynamicAmbito(db.AMBITI[0]);
-                    return du;
+                    return Entities.Entities.getDynamicAmbito(db.AMBITI[0]);
                 }
             }
             return null;
@@ -199,7 +194,6 @@ namespace DAL
             using (OleDbConnection oConn = new OleDbConnection())
             {
                 oConn.ConnectionString = Globals.ConnectionString;
-                protocollo db = new Entities.protocollo();
                 OleDbCommand ocommand = new OleDbCommand(SQLString.Protocollo.PROTOCOLLO_Insert(dp), oConn);
                 oConn.Open();
                 ocommand.ExecuteNonQuery();
@@ -217,7 +211,6 @@ namespace DAL
             {
                 oConn.ConnectionString = Globals.ConnectionString;
                 protocollo db = new Entities.protocollo();
-                DynamicProtocollo du = new DynamicProtocollo();
                 OleDbCommand ocommand = new OleDbCommand(SQLString.Protocollo.PROTOCOLLO_GetById(idProtocollo), oConn);
                 OleDbDataAdapter adapter = new OleDbDataAdapter(ocommand);
                 adapter.SelectCommand = ocommand;
@@ -225,8 +218,7 @@ namespace DAL
                 adapter.Fill(db.PROTOCOLLO);
                 if (db.PROTOCOLLO.Count > 0)
                 {
-                    du = Entities.Entities.getDynamicProtocollo(db.PROTOCOLLO[0]);
-                    return du;
+                    return Entities.Entities.getDynamicProtocollo(db.PROTOCOLLO[0]);
                 }
             }
             return null;
@@ -238,7 +230,6 @@ namespace DAL
             using (OleDbConnection oConn = new OleDbConnection())
             {
                 oConn.ConnectionString = Globals.ConnectionString;
-                protocollo db = new Entities.protocollo();
                 OleDbCommand ocommand = new OleDbCommand(SQLString.Protocollo.PROTOCOLLO_Update(dp), oConn);
                 oConn.Open();
                 ocommand.ExecuteNonQuery();
@@ -455,7 +446,6 @@ namespace DAL
             {
                 oConn.ConnectionString = Globals.ConnectionString;
                 protocollo db = new Entities.protocollo();
-                DynamicUser du = new DynamicUser();
                 OleDbCommand ocommand = new OleDbCommand(SQLString.Utenti.UTENTI_CheckLogin(user, pw), oConn);
                 OleDbDataAdapter adapter = new OleDbDataAdapter(ocommand);
                 adapter.SelectCommand = ocommand;
@@ -463,8 +453,7 @@ namespace DAL
                 adapter.Fill(db.UTENTI);
                 if (db.UTENTI.Count > 0)
                 {
-                    du = Entities.Entities.getDynamicUser(db.UTENTI[0]);
-                    return du;
+                    return Entities.Entities.getDynamicUser(db.UTENTI[0]);
                 }
             }
             return null;
@@ -513,7 +502,6 @@ namespace DAL
             {
                 oConn.ConnectionString = Globals.ConnectionString;
                 protocollo db = new Entities.protocollo();
-                DynamicUser du = new DynamicUser();
                 OleDbCommand ocommand = new OleDbCommand(SQLString.Utenti.UTENTI_GetById(idUser), oConn);
                 OleDbDataAdapter adapter = new OleDbDataAdapter(ocommand);
                 adapter.SelectCommand = ocommand;
@@ -521,8 +509,7 @@ namespace DAL
                 adapter.Fill(db.UTENTI);
                 if (db.UTENTI.Count > 0)
                 {
-                    du = Entities.Entities.getDynamicUser(db.UTENTI[0]);
-                    return du;
+                    return Entities.Entities.getDynamicUser(db.UTENTI[0]);
                 }
             }
             return null;
@@ -541,7 +528,6 @@ namespace DAL
             using (OleDbConnection oConn = new OleDbConnection())
             {
                 oConn.ConnectionString = Globals.ConnectionString;
-                protocollo db = new Entities.protocollo();
                 OleDbCommand ocommand = new OleDbCommand(SQLString.Utenti.UTENTI_Insert(du), oConn);
                 oConn.Open();
                 ocommand.ExecuteNonQuery();
@@ -561,7 +547,6 @@ namespace DAL
             using (OleDbConnection oConn = new OleDbConnection())
             {
                 oConn.ConnectionString = Globals.ConnectionString;
-                protocollo db = new Entities.protocollo();
                 OleDbCommand ocommand = new OleDbCommand(SQLString.Utenti.UTENTI_Update(du), oConn);
                 oConn.Open();
                 ocommand.ExecuteNonQuery();
@@ -581,7 +566,6 @@ namespace DAL
             using (OleDbConnection oConn = new OleDbConnection())
             {
                 oConn.ConnectionString = Globals.ConnectionString;
-                protocollo db = new Entities.protocollo();
                 OleDbCommand ocommand = new OleDbCommand(SQLString.Utenti.UTENTI_Delete(id_user), oConn);
                 oConn.Open();
                 ocommand.ExecuteNonQuery();

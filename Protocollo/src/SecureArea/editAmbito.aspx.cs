@@ -51,13 +51,13 @@ namespace Protocollo.SecureArea
 
         protected void Modifica_Click(object sender, ImageClickEventArgs e)
         {
-            string id = ((ImageButton)sender).CommandArgument.ToString();
+            string id = ((ImageButton)sender).CommandArgument;
             Response.Redirect("editAmbito.aspx?id=" + id);
         }
 
         protected void Delete_Click(object sender, ImageClickEventArgs e)
         {
-            string id = ((ImageButton)sender).CommandArgument.ToString();
+            string id = ((ImageButton)sender).CommandArgument;
             if (BLL_Protocollo.DeleteAmbito(id) < 0)
             {
                 lblMsg.Text = MESSAGES.ERRORS_MSG.CANCELLAZIONE_DATI;

@@ -125,7 +125,7 @@ namespace Protocollo.SecureArea
 
         protected void imbMod_Click(object sender, ImageClickEventArgs e)
         {
-            string id = ((ImageButton)sender).CommandArgument.ToString();
+            string id = ((ImageButton)sender).CommandArgument;
             Response.Redirect("modProtocollo.aspx?id=" + id);
         }
 

@@ -127,7 +127,7 @@ namespace Protocollo.SecureArea
             du.nome = tbNome.Text;
             du.password = tbPassword.Text;
             du.userid = tbUserID.Text;
-            du.ambito = ddAmbito.SelectedValue.ToString();
+            du.ambito = ddAmbito.SelectedValue;
 
             if (!edit)
             {

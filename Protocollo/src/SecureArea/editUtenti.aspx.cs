@@ -36,14 +36,14 @@ namespace Protocollo.SecureArea
 
         protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
         {
-            string id = ((ImageButton)sender).CommandArgument.ToString();
+            string id = ((ImageButton)sender).CommandArgument;
             Response.Redirect("editUtente.aspx?id=" + id);
         }
 
         protected void ImageButton2_Click(object sender, ImageClickEventArgs e)
         {
-            string id = ((ImageButton)sender).CommandArgument.ToString();
-            string imgUrl = ((ImageButton)sender).ImageUrl.ToString();
+            string id = ((ImageButton)sender).CommandArgument;
+            string imgUrl = ((ImageButton)sender).ImageUrl;
             if (BLL_Utenti.DeleteUtente(id, imgUrl) < 0)
             {
                 lblMsg.Text = MESSAGES.ERRORS_MSG.CANCELLAZIONE_DATI;

@@ -36,7 +36,7 @@ namespace Protocollo.SecureArea
                 {
                     FillAmbiti();
                     pnlAmbitoAdmin.Visible = true;
-                    lblNumero.Text = FillNumero(ddListAmbiti.SelectedValue.ToString());
+                    lblNumero.Text = FillNumero(ddListAmbiti.SelectedValue);
                 }
                 else
                 {
@@ -64,7 +64,7 @@ namespace Protocollo.SecureArea
 
         protected void ddListAmbiti_SelectedIndexChanged(object sender, EventArgs e)
         {
-            lblNumero.Text = FillNumero(ddListAmbiti.SelectedValue.ToString());
+            lblNumero.Text = FillNumero(ddListAmbiti.SelectedValue);
         }
 
         protected void btnSalva_Click(object sender, EventArgs e)
@@ -75,7 +75,7 @@ namespace Protocollo.SecureArea
                 DynamicProtocollo dp = new DynamicProtocollo();
                 if(Session["TipoUtente"].ToString() == Tools.TipoUtente.AMMINISTRATORE.ToString())
                 {
-                    dp.Ambito = ddListAmbiti.SelectedValue.ToString();
+                    dp.Ambito = ddListAmbiti.SelectedValue;
                 }
                 else
                 {
