@@ -80,7 +80,7 @@ namespace Protocollo.SecureArea
                 if (du != null)
                     FillFields();
                 else
-                    lblMsg.Text = "Si è verificato un errore durante la lettura dei dati.";
+                    lblMsg.Text = MESSAGES.ERRORS_MSG.ESTRAZIONE_DATI;
             }
         }
 
@@ -149,7 +149,7 @@ namespace Protocollo.SecureArea
             if (BLL_Utenti.InsertUtente(du) >= 0)
                 Response.Redirect("editUtenti.aspx");
             else
-                lblMsg.Text = "Si è verificato un errore durante il salvataggio dei dati.";
+                lblMsg.Text = MESSAGES.ERRORS_MSG.SALVATAGGIO_DATI;
         }
 
         private void UpdateData()
@@ -157,7 +157,7 @@ namespace Protocollo.SecureArea
             if (BLL_Utenti.UpdateUtente(du) >= 0)
                 Response.Redirect("editUtenti.aspx");
             else
-                lblMsg.Text = "Si è verificato un errore durante il salvataggio dei dati.";
+                lblMsg.Text = MESSAGES.ERRORS_MSG.SALVATAGGIO_DATI;
         }
     }
 }
