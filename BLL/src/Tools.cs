@@ -308,9 +308,9 @@ namespace BLL
             {
                 string myDocPath = System.AppDomain.CurrentDomain.BaseDirectory + "/Log/";
                 string path = myDocPath + file + ".txt";
-                long dir_size = 4000;   //(Dimensione in kb)
+                long max_size = 4000;   //(Dimensione in kb)
 
-                long temps_len = 0;
+                long file_len = 0;
 
                 if (!Directory.Exists(myDocPath))
                 {
@@ -321,9 +321,9 @@ namespace BLL
                 {
                     System.IO.FileInfo fa = new FileInfo(path);
 
-                    temps_len = fa.Length / 1024;
+                    file_len = fa.Length / 1024;
 
-                    if (temps_len >= dir_size)
+                    if (file_len >= max_size)
                     {
                         string nuovoNome = DateTime.Now.Month + "_" + DateTime.Now.Day + "_" + DateTime.Now.Year + ".log";
                         File.Copy(path, myDocPath + nuovoNome, true);
